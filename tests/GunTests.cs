@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+public class GunTests : Play
+{
+	[Fact]
+	public void Job12_NextShowsLockedGunTwoWithItsPriceAndPreviousGoesBack()
+	{
+		Open("GunSelection");
+		Run("click nextgun");
+		Assert.True(On("Guns[1]") && !On("Guns[0]"));
+		Assert.True(On("Gun2Buybtn") && On("Gun2Price"));
+		Assert.False(On("continuebtn"));
+		Run("click previousgun");
+		Assert.True(On("Guns[0]") && !On("Guns[1]"));
+		Assert.True(On("continuebtn") && !On("Gun2Buybtn"));
+	}
+
+	[Fact]
+	public void Job13_BuyingGunTwoTakesFiveThousandCoinsOrOpensTheLessCashPanel()
+	{
+		Open("GunSelection", ("UserScore", 4999));
+		Run("click nextgun", "click purchaseGun2");
+		Assert.True(On("LessCashPanel"));
+		Assert.Equal(0, P("Gun2"));
+		Run("click OKLessCash");
+		Assert.False(On("LessCashPanel"));
+		Run("click unlockAllGunsNewPanel", "click purchaseGun2_InnerClick");
+		Assert.True(On("coinBuyPanel") && !On("PurchasePanel"));
+
+		Open("GunSelection", ("UserScore", 5200));
+		Run("click nextgun", "click purchaseGun2");
+		Assert.Equal(200, P("UserScore"));
+		Assert.Equal("200", Text("scoreetxt"));
+		Assert.Equal(1, P("Gun2"));
+		Assert.True(On("continuebtn") && !On("Gun2Buybtn"));
+	}
+
+	[Fact]
+	public void Job13_BuyingFromThePurchasePanelClosesItAndShowsTheGun()
+	{
+		Open("GunSelection", ("UserScore", 5000));
+		Run("click nextgun", "click unlockAllGunsNewPanel");
+		Assert.True(On("PurchasePanel"));
+		Run("click purchaseGun2_InnerClick");
+		Assert.Equal(0, P("UserScore"));
+		Assert.Equal(1, P("Gun2"));
+		Assert.True(!On("PurchasePanel") && On("Guns[1]") && On("continuebtn"));
+	}
+
+	[Fact]
+	public void Job16_AllLevelsUnlockedAlsoUnlocksGunTwo()
+	{
+		Open("GunSelection", ("AllLevelsUnlockedStatus", 1));
+		Assert.Equal(1, P("Gun2"));
+		Assert.False(On("UnlockGun_Btn"));
+		Run("click nextgun");
+		Assert.True(On("continuebtn"));
+	}
+
+	[Fact]
+	public void Job17_ContinueBackAndTheCoinPanel()
+	{
+		Open("GunSelection");
+		Run("click coinPanelShow");
+		Assert.True(On("coinBuyPanel") && !On("Guns[0]"));
+		Run("click closeCoinPanel");
+		Assert.True(!On("coinBuyPanel") && On("Guns[0]"));
+		Run("click continufun");
+		Assert.Equal("LevelSelection", Engine.scene);
+		Open("GunSelection");
+		Run("click GunSelectionBack");
+		Assert.Equal("Main", Engine.scene);
+	}
+}

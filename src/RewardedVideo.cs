@@ -4,7 +4,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Holds no behaviour; ShowRewardedAd1 has an empty body and returns immediately.
+/// The coin panel's video button: ShowRewardedAd1 plays a rewarded video and, when it finishes, sets
+/// ScoreManager.watchAdy so the panel adds 200 coins once.
 /// </summary>
 public class RewardedVideo : MonoBehaviour
 {
@@ -25,8 +26,12 @@ public class RewardedVideo : MonoBehaviour
 
     public void ShowRewardedAd1()
     {
-        
-
-
+        Advertisement.Show("rewardedVideo", result =>
+        {
+            if (result == ShowResult.Finished)
+            {
+                ScoreManager.watchAdy = 1;
+            }
+        });
     }
 }

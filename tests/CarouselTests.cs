@@ -74,4 +74,38 @@ public class CarouselTests : Play
 		Run("click LevelsBack");
 		Assert.Equal("GunSelection", Engine.scene);
 	}
+
+	[Fact]
+	public void Job19_LevelThreeUnlocksAfterThreeVideos()
+	{
+		Open("LevelSelection");
+		Run("click next", "wait 1", "click next", "wait 1", "click UnlockLevelPanelShow");
+		Assert.Equal("0 / 3", Text("TextLevelVideoWatch"));
+		Assert.Equal("3", Text("TotalVideoTextPanel"));
+		Run("click WatchVideoLevelU_Click", "click UnlockLevelPanelShow", "click WatchVideoLevelU_Click");
+		Assert.Equal("2 / 3", Text("TextLevelVideoWatch"));
+		Assert.False(On("UnlockLevelVideoPanel"));
+		Assert.False(Playable(2));
+		Run("click UnlockLevelPanelShow", "click WatchVideoLevelU_Click");
+		Assert.Equal(1, P("Level2"));
+		Assert.True(Playable(2) && !On("videoBtn"));
+		Assert.True(O("LevelSelectionbtn[2]").GetComponent<Image>().enabled);
+		Run("click UnlockLevelPanelShow", "click CloseVideoPanel");
+		Assert.False(On("UnlockLevelVideoPanel"));
+	}
+
+	[Fact]
+	public void Job21_TwoStaminaVideosRefillStaminaInTheCarousel()
+	{
+		Open("LevelSelection", ("RewardCollecred", 1));
+		Run("click staminaCheck");
+		Assert.Equal("0 / 2", Text("StaminaRemainingText"));
+		Run("click watchStaminaGainVideo", "click staminaCheck", "click watchStaminaGainVideo");
+		Assert.Equal(5, P("Stamina"));
+		Assert.Equal(1f, Fill("StaminaMain"));
+		Assert.False(On("staminaPanel"));
+		PlayerPrefs.SetInt("Stamina", 0);
+		Run("click staminaCheck", "click NoWatchVideoStamina");
+		Assert.False(On("staminaPanel"));
+	}
 }

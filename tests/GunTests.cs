@@ -72,4 +72,38 @@ public class GunTests : Play
 		Run("click GunSelectionBack");
 		Assert.Equal("Main", Engine.scene);
 	}
+
+	[Fact]
+	public void Job14_FifteenVideosUnlockGunTwo()
+	{
+		Open("GunSelection", ("TotalWatchVideosGun", 13));
+		Run("click nextgun", "click VideoPanelShow");
+		Assert.Equal("13 /15", Text("TextGunVideoWatch"));
+		Run("click RewardedVideo_GunUClick");
+		Assert.Equal(14, P("TotalWatchVideosGun"));
+		Assert.Equal(0, P("Gun2"));
+		Assert.False(On("UnlockGunVideoPanel"));
+		Run("click VideoPanelShow", "click RewardedVideo_GunUClick");
+		Assert.Equal("15 /15", Text("TextGunVideoWatch"));
+		Assert.Equal(1, P("Gun2"));
+		Assert.True(On("continuebtn") && On("Guns[1]") && !On("Gun2Buybtn"));
+		Run("click VideoPanelShow", "click CloseVideoPanel");
+		Assert.False(On("UnlockGunVideoPanel"));
+	}
+
+	[Fact]
+	public void Job15_TwoStaminaVideosRefillStaminaInTheGunPicker()
+	{
+		Open("GunSelection", ("RewardCollecred", 1));
+		Run("click staminaCheck");
+		Assert.Equal("0 / 2", Text("StaminaRemainingText"));
+		Run("click watchStaminaGain_Click");
+		Assert.True(!On("staminaPanel") && P("TotalStaminaWideos") == 1);
+		Run("click staminaCheck", "click watchStaminaGain_Click");
+		Assert.Equal(5, P("Stamina"));
+		Assert.Equal(1f, Fill("StaminaMain"));
+		PlayerPrefs.SetInt("Stamina", 0);
+		Run("click staminaCheck", "click NoWatchVideoStamina");
+		Assert.True(!On("staminaPanel") && On("Guns[0]"));
+	}
 }

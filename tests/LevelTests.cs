@@ -14,4 +14,21 @@ public class LevelTests : Play
 		Run("wait 2.1");
 		Assert.True(On("LevelCompletePanel"));
 	}
+
+	[Fact]
+	public void Job28_OutOfAmmoPausesUntilAVideoGivesFiveBulletsOrTheFailedPanel()
+	{
+		Open("buildings", ("Level", 2));
+		Run("click StartLevel", "set WeaponBehavior.bulletsLeft 0", "wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(On("outofAmmo"));
+		Run("click ShowRewardedAd1", "wait 0.02");
+		Assert.Equal("5", Text("BulletText"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(On("outofAmmo"));
+		Run("wait 1.1");
+		Assert.Equal("34", Text("TopTimeText"));
+		Run("set WeaponBehavior.bulletsLeft 0", "wait 0.1", "click closeAmmo", "wait 0.6");
+		Assert.True(On("LevelFailedPanel") && !On("outofAmmo"));
+	}
 }

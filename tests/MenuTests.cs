@@ -104,4 +104,54 @@ public class MenuTests : Play
 		Run("click playbtn");
 		Assert.Equal("GunSelection", Engine.scene);
 	}
+
+	[Fact]
+	public void Job5_SettingsQuitAndCoinPanelsWithOneInterstitialEach()
+	{
+		Open("Main");
+		Run("click settingspanelON");
+		Assert.True(On("settingspanl"));
+		Assert.Equal(1, Printed("ad: video played"));
+		Run("click closeSettingPanel", "click quitpanelOn");
+		Assert.True(!On("settingspanl") && On("quitpanel"));
+		Assert.Equal(2, Printed("ad: video played"));
+		Assert.Equal(0, P("LoadAdCallDB"));
+		Run("click Noquit", "click coinPanelShow");
+		Assert.True(!On("quitpanel") && On("coinPanelTest"));
+		Run("click closeCoinPanel");
+		Assert.False(On("coinPanelTest"));
+		Run("click YesQuit");
+		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void Job6_TwoStaminaVideosRefillStamina()
+	{
+		Open("Main", ("RewardCollecred", 1));
+		Run("click staminaCheck");
+		Assert.True(On("staminaPanel"));
+		Assert.Equal("0 / 2", Text("StaminaRemainingText"));
+		Run("click watchStaminaGainVideo");
+		Assert.Equal(1, P("TotalStaminaWideos"));
+		Assert.False(On("staminaPanel"));
+		Run("click staminaCheck", "click watchStaminaGainVideo");
+		Assert.Equal(5, P("Stamina"));
+		Assert.Equal(1f, Fill("StaminaMain"));
+		Assert.Equal(0, P("TotalStaminaWideos"));
+		Run("click staminaCheck");
+		Assert.False(On("staminaPanel"));
+		PlayerPrefs.SetInt("Stamina", 0);
+		Run("click staminaCheck", "click NoWatchVideoStamina");
+		Assert.False(On("staminaPanel"));
+	}
+
+	[Fact]
+	public void Job10_TheCoinPanelVideoAddsTwoHundredCoinsOnce()
+	{
+		Open("Main", ("UserScore", 50));
+		Run("click coinPanelShow", "click ShowRewardedAd1", "wait 0.5");
+		Assert.Equal(250, P("UserScore"));
+		Assert.Equal("250", Text("mainText"));
+		Assert.Equal(1, Printed("ad: rewardedVideo played"));
+	}
 }

@@ -58,4 +58,5 @@ public abstract class Play
 	protected static string Text(string name) => O(name).GetComponent<Text>().text;
 	protected static float Fill(string name) => O(name).GetComponent<Image>().fillAmount;
 	protected static int P(string key) => PlayerPrefs.GetInt(key);
+	protected int Printed(string text) => output.ToString().Split(text).Length - 1;
 }

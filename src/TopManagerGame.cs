@@ -461,7 +461,7 @@ public class TopManagerGame : MonoBehaviour
 			leveltime-=Time.deltaTime;
 			TopTimeText.text=""+Mathf.Round (leveltime);
 		}
-		if(leveltime<=0)
+		if(leveltime<=0 && timestatus==1)
 		{
 			StartCoroutine(LevelFailedFunc());
 			timestatus=0;

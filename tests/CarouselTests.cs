@@ -108,4 +108,20 @@ public class CarouselTests : Play
 		Run("click staminaCheck", "click NoWatchVideoStamina");
 		Assert.False(On("staminaPanel"));
 	}
+
+	[Fact]
+	public void Job23_ComingBackFromALevelCentersIt()
+	{
+		GameManager.nextStatus = 5;
+		Open("LevelSelection", ("LvlActive", 5));
+		Run("wait 1");
+		Assert.Equal(0, Position("LevelSelectionbtn[4]").magnitude);
+		Assert.Equal(10, Position("LevelSelectionbtn[0]").x);
+		Assert.True(On("LevelContinuebtns[4]") && !On("LevelContinuebtns[0]"));
+
+		GameManager.nextStatus = 0;
+		Open("LevelSelection", ("LvlActive", 5));
+		Run("wait 1", "click previous", "wait 1");
+		Assert.Equal(0, Position("LevelSelectionbtn[3]").magnitude);
+	}
 }

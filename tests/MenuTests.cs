@@ -154,4 +154,32 @@ public class MenuTests : Play
 		Assert.Equal("250", Text("mainText"));
 		Assert.Equal(1, Printed("ad: rewardedVideo played"));
 	}
+
+	[Fact]
+	public void Job9_FiveHomeClicksInOneRunOpenTheCrossPromotion()
+	{
+		Open("Main");
+		for (int i = 0; i < 5; i++)
+		{
+			Assert.False(On("CrossPromoAdPanel"));
+			UnityEngine.SceneManagement.SceneManager.LoadScene("buildings");
+			Run("wait 0.1", "click HomeBtn", "wait 0.1");
+		}
+		Assert.True(On("CrossPromoAdPanel"));
+		Assert.Equal(0, P("HomeBtnCrossAd"));
+		Run("click Crosspromo_Btn_Click");
+		Assert.False(On("CrossPromoAdPanel"));
+		Assert.Equal(1, Printed("open URL https://play.google.com/store/apps/details?id=com.example.crosspromo.game"));
+
+		PlayerPrefs.SetInt("HomeBtnCrossAd", 5);
+		Run("click playbtn", "click GunSelectionBack", "wait 0.1");
+		Assert.True(On("CrossPromoAdPanel"));
+		Run("click Cancel_Btn_Click");
+		Assert.False(On("CrossPromoAdPanel"));
+
+		PlayerPrefs.SetInt("NoAdsPurchase", 1);
+		PlayerPrefs.SetInt("HomeBtnCrossAd", 5);
+		Run("click playbtn", "click GunSelectionBack", "wait 0.1");
+		Assert.False(On("CrossPromoAdPanel"));
+	}
 }

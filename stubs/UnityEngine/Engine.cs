@@ -166,7 +166,7 @@ namespace UnityEngine
 			Send("Update");
 			foreach (Coroutine c in routines.ToList())
 			{
-				if (c.frame < frameCount && routines.Contains(c) && (c.wait -= Time.deltaTime) <= 1e-5f)
+				if (c.frame < frameCount && (c.wait -= Time.deltaTime) <= 1e-5f)
 				{
 					Resume(c);
 				}

@@ -9,6 +9,8 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class AdsCallerManager : MonoBehaviour
 {
+	static readonly string[] interstitialFlags = { "LoadAdCallDB", "LvlCompleteAdCallDB", "LvlFailedAdCallDB" };
+
 	void Awake ()
 	{
 		DontDestroyOnLoad (gameObject);
@@ -31,7 +33,7 @@ public class AdsCallerManager : MonoBehaviour
 		if (Served ("RewardAdCallDB")) {
 			Advertisement.Show ("rewardedVideo", RewardVideoResult);
 		}
-		foreach (string flag in new string[] { "LoadAdCallDB", "LvlCompleteAdCallDB", "LvlFailedAdCallDB" }) {
+		foreach (string flag in interstitialFlags) {
 			if (Served (flag) && PlayerPrefs.GetInt ("NoAdsPurchase") != 1) {
 				Advertisement.Show ("video");
 			}

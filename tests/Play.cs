@@ -21,7 +21,7 @@ public abstract class Play
 		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "bottle-game-test-prefs.txt");
 		PlayerPrefs.DeleteAll();
 		foreach (FieldInfo f in typeof(MenuManager).Assembly.GetTypes().Where(t => !t.Name.Contains('<'))
-			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral))
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly))
 		{
 			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		}

@@ -58,7 +58,11 @@ public static class Program
 		}
 	}
 
-	/// <summary>Calls a public method of a behaviour on an active object, as its button would, then runs one frame.</summary>
+	/// <summary>
+	/// Calls a public method of a behaviour on an active object, as its button would, then runs one frame.
+	/// LevelSelect n runs only as a tap on level n's continue button would: when that button is shown and
+	/// interactable.
+	/// </summary>
 	static void Click(string name, int number)
 	{
 		int dot = name.LastIndexOf('.');
@@ -67,6 +71,11 @@ public static class Program
 			MethodInfo method = behaviour.GetType().GetMethod(name.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			if (method != null)
 			{
+				if (method.Name == "LevelSelect" && GameObject.Find("LevelContinuebtns[" + (number - 1) + "]")?.GetComponent<Button>()?.interactable != true)
+				{
+					Console.WriteLine("level " + number + "'s button is not shown or locked");
+					return;
+				}
 				try
 				{
 					method.Invoke(behaviour, method.GetParameters().Length == 1 ? new object[] { number } : null);

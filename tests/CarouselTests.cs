@@ -10,7 +10,7 @@ public class CarouselTests : Play
 	[Fact]
 	public void Job18_FirstLaunchCentersLevelOneAndLocksTheRest()
 	{
-		Open("LevelSelection");
+		Open("LevelSelection", ("Stamina", 3));
 		Run("wait 1");
 		Assert.Equal(0, Position("LevelSelectionbtn[0]").magnitude);
 		Assert.True(Playable(0) && On("LevelContinuebtns[0]"));
@@ -20,6 +20,9 @@ public class CarouselTests : Play
 			Assert.False(O("LevelSelectionbtn[" + i + "]").GetComponent<Image>().enabled);
 			Assert.True(O("LevelSelectionbtn[" + i + "]").transform.GetChild(0).gameObject.activeSelf);
 		}
+		Run("click LevelSelect 2", "wait 4.1");
+		Assert.Equal("LevelSelection", Engine.scene);
+		Assert.Equal(0, P("Level"));
 		Run("click next");
 		Assert.True(On("videoBtn") && !On("bothbtns[0]"));
 		Run("wait 1");

@@ -59,9 +59,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Calls a public method of a behaviour on an active object, as its button would, then runs one frame.
-	/// LevelSelect n runs only as a tap on level n's continue button would: when that button is shown and
-	/// interactable.
+	/// Calls a public method of a behaviour on an active object, as its button would, then runs one frame,
+	/// and one more when that frame loads a scene, so that the new scene has started. LevelSelect n runs
+	/// only as a tap on level n's continue button would: when that button is shown and interactable.
 	/// </summary>
 	static void Click(string name, int number)
 	{
@@ -84,7 +84,12 @@ public static class Program
 				{
 					Engine.Report(e.InnerException);
 				}
+				string scene = Engine.scene;
 				Engine.Frame();
+				if (Engine.scene != scene)
+				{
+					Engine.Frame();
+				}
 				return;
 			}
 		}

@@ -60,7 +60,7 @@ public class GunSelection : MonoBehaviour {
 			GameObject.Find ("MenuMusic").gameObject.GetComponent<AudioSource> ().enabled = false;
 		} 
 		else {
-			AudioListener.pause = false;
+			AudioListener.pause = PlayerPrefs.GetInt ("SoundFire") == 1;
 			GameObject.Find ("MenuMusic").gameObject.GetComponent<AudioSource> ().enabled = true;
 		}
 

@@ -106,7 +106,7 @@ public class LevelSelection : MonoBehaviour {
 				}
 		} 
 		else {
-			AudioListener.pause = false;
+			AudioListener.pause = PlayerPrefs.GetInt ("SoundFire") == 1;
 			GameObject.Find ("MenuMusic").gameObject.GetComponent<AudioSource> ().enabled = true;
 		}
 		scoretxt.text = "" + PlayerPrefs.GetInt ("UserScore");

@@ -60,7 +60,7 @@ void Start()
         }
         else
         {
-            AudioListener.pause = false;
+            AudioListener.pause = PlayerPrefs.GetInt("SoundFire") == 1;
             GameObject.Find("MenuMusic").gameObject.GetComponent<AudioSource>().enabled = true;
 
             musicoffbtn.SetActive(true);

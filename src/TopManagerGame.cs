@@ -74,7 +74,7 @@ public class TopManagerGame : MonoBehaviour
 			musicoffbtn.SetActive (false);
 			musicOnbtn.SetActive (true);
 		} else {
-			AudioListener.pause = false;
+			AudioListener.pause = PlayerPrefs.GetInt ("SoundFire") == 1;
 			musicoffbtn.SetActive (true);
 			musicOnbtn.SetActive (false);
 		}

@@ -141,6 +141,8 @@ public class LevelTests : Play
 		Run("click Norate");
 		Assert.False(On("rateusPanel"));
 		Assert.Equal(2, Printed("ad: video played"));
+		Open("buildings", ("Level", 1), ("SoundFire", 1), ("SoundoffStatus", 0));
+		Assert.True(AudioListener.pause && On("soundOnbtn") && On("musicoffbtn"));
 	}
 
 	[Fact]

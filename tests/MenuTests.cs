@@ -77,6 +77,12 @@ public class MenuTests : Play
 		Assert.True(O("MenuMusic").GetComponent<AudioSource>().enabled);
 		Assert.True(On("soundoffbtn") && On("musicoffbtn"));
 		Assert.Equal(0, P("SoundFire") + P("SoundoffStatus"));
+		Run("click soundoff", "click playbtn");
+		Assert.True(AudioListener.pause);
+		Run("click continufun");
+		Assert.True(AudioListener.pause);
+		Run("click LevelsBack", "click GunSelectionBack");
+		Assert.True(AudioListener.pause && On("soundOnbtn") && On("musicoffbtn"));
 	}
 
 	[Fact]

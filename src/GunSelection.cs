@@ -100,7 +100,7 @@ public class GunSelection : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("AllLevelsUnlockedStatus") == 1 && !gunBuyStatus) {
 			UnlockGun_Btn.SetActive (false);
 			PlayerPrefs.SetInt ("Gun2",1);
-			GunSelecStatus = 2;
+			GunSelecStatus = currentGun + 1;
 			continuebtn.SetActive (true);
 
 			Gun2Price.SetActive(false);
@@ -118,7 +118,7 @@ public class GunSelection : MonoBehaviour {
 			// Uses >= so a count that already passed 15 still unlocks.
 			if (PlayerPrefs.GetInt ("TotalWatchVideosGun") >= 15) {
 				PlayerPrefs.SetInt ("Gun2", 1);
-				GunSelecStatus = 2;
+				GunSelecStatus = currentGun + 1;
 				continuebtn.SetActive (true);
 
 				Gun2Price.SetActive(false);
@@ -273,7 +273,7 @@ public class GunSelection : MonoBehaviour {
 			PlayerPrefs.SetInt ("UserScore", userscore);
 			scoreetxt.text = "" + PlayerPrefs.GetInt ("UserScore");
 			PlayerPrefs.SetInt ("Gun2", 1);
-			GunSelecStatus = 2;
+			GunSelecStatus = currentGun + 1;
 			continuebtn.SetActive (true);
 			Gun2Price.SetActive (false);
 			Gun2Buybtn.SetActive (false);

@@ -46,6 +46,11 @@ public class GunTests : Play
 		Assert.Equal(0, P("UserScore"));
 		Assert.Equal(1, P("Gun2"));
 		Assert.True(!On("PurchasePanel") && On("Guns[1]") && On("continuebtn"));
+
+		Open("GunSelection", ("UserScore", 5000));
+		Run("click unlockAllGunsNewPanel", "click purchaseGun2_InnerClick");
+		Assert.True(P("Gun2") == 1 && On("Guns[0]"));
+		Assert.Equal(1, GunSelection.GunSelecStatus);
 	}
 
 	[Fact]
@@ -54,8 +59,10 @@ public class GunTests : Play
 		Open("GunSelection", ("AllLevelsUnlockedStatus", 1));
 		Assert.Equal(1, P("Gun2"));
 		Assert.False(On("UnlockGun_Btn"));
+		Assert.Equal(1, GunSelection.GunSelecStatus);
 		Run("click nextgun");
 		Assert.True(On("continuebtn"));
+		Assert.Equal(2, GunSelection.GunSelecStatus);
 	}
 
 	[Fact]
@@ -89,6 +96,11 @@ public class GunTests : Play
 		Assert.True(On("continuebtn") && On("Guns[1]") && !On("Gun2Buybtn"));
 		Run("click VideoPanelShow", "click CloseVideoPanel");
 		Assert.False(On("UnlockGunVideoPanel"));
+
+		Open("GunSelection", ("TotalWatchVideosGun", 14));
+		Run("click VideoPanelShow", "click RewardedVideo_GunUClick");
+		Assert.True(P("Gun2") == 1 && On("Guns[0]"));
+		Assert.Equal(1, GunSelection.GunSelecStatus);
 	}
 
 	[Fact]

@@ -39,10 +39,9 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	public static int LevelsUnlockVideoStatus=0;
 
-	private int localVariable1;
-	private int localVariable2;
-	private int localVariable3;
-	private int localVariable4;
+	private int centerIndex;
+	private int rightIndex;
+	private int leftIndex;
 
 	private bool movetoCenter;
 	private bool movetoprevious;
@@ -51,7 +50,7 @@ public class LevelSelection : MonoBehaviour {
 	private bool bannerAd;
 
 	private AdsCallerManager AdCallerScriptComboObj;
-	private bool AdLflagy;
+	private bool keepBannerHidden;
 
 	private bool UnLockAllLevel_Status;
 
@@ -69,7 +68,7 @@ public class LevelSelection : MonoBehaviour {
 		LevelsUnlockVideoStatus = 0;
 		StaminaStatusUpdate = 0;
 		bannerAd = false;
-		AdLflagy = false;
+		keepBannerHidden = false;
 		UnLockAllLevel_Status = false;
 		AdCallerScriptComboObj = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
 
@@ -144,7 +143,7 @@ public class LevelSelection : MonoBehaviour {
 			LevelSelectionbtn [PlayerPrefs.GetInt ("LvlActive")-1].SetActive (true);
 		// counter here comes from GameManager.nextStatus rather than "LvlActive", so the two must
 		// agree for the centered button to match.
-		localVariable1 = counter-1;
+		centerIndex = counter-1;
 		movetoCenter = true;
 
 			for (int i = 0; i < LevelContinuebtns.Length; i++) {
@@ -167,7 +166,7 @@ public class LevelSelection : MonoBehaviour {
 			}
 			LevelSelectionbtn [PlayerPrefs.GetInt ("LvlActive")-1].SetActive (true);
 
-			localVariable1 = counter;
+			centerIndex = counter;
 			movetoCenter = true;
 
 			for (int i = 0; i < LevelContinuebtns.Length; i++) {
@@ -214,25 +213,25 @@ public class LevelSelection : MonoBehaviour {
 
 		if (movetoCenter) 
 		{
-			LevelSelectionbtn [localVariable1].SetActive (true);
-			LevelSelectionbtn [localVariable1].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [localVariable1].gameObject.transform.position, centerposition.position, speed * Time.deltaTime);
+			LevelSelectionbtn [centerIndex].SetActive (true);
+			LevelSelectionbtn [centerIndex].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [centerIndex].gameObject.transform.position, centerposition.position, speed * Time.deltaTime);
 		}
 
 		if (movetoprevious) 
 		{
-			LevelSelectionbtn [localVariable2].SetActive (true);
+			LevelSelectionbtn [rightIndex].SetActive (true);
 
-			LevelSelectionbtn [localVariable2].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [localVariable2].gameObject.transform.position, rightposition.position, speed * Time.deltaTime);
+			LevelSelectionbtn [rightIndex].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [rightIndex].gameObject.transform.position, rightposition.position, speed * Time.deltaTime);
 		}
 
 
 		if (movetoNext) 
 			{
-				LevelSelectionbtn [localVariable3].SetActive (true);
+				LevelSelectionbtn [leftIndex].SetActive (true);
 
-			LevelSelectionbtn [localVariable3].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [localVariable3].gameObject.transform.position, Leftposition.position, speed * Time.deltaTime);
+			LevelSelectionbtn [leftIndex].gameObject.transform.position = Vector3.MoveTowards (LevelSelectionbtn [leftIndex].gameObject.transform.position, Leftposition.position, speed * Time.deltaTime);
 			}
-		if (AdLflagy) {
+		if (keepBannerHidden) {
 
 			AdCallerScriptComboObj.HideBanner ();
 
@@ -320,9 +319,9 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	IEnumerator MoveForwardCoRoutine()
 	{
-		localVariable1 = counter-1;
+		centerIndex = counter-1;
 		movetoCenter = true;
-		localVariable2 = counter-2;
+		rightIndex = counter-2;
 		movetoprevious = true;
 
 		yield return new WaitForSeconds (1f);
@@ -363,9 +362,9 @@ public class LevelSelection : MonoBehaviour {
 	IEnumerator MovePreviousCoRoutine()
 	{
 		print ("counterP" + counter);
-		localVariable3 = counter;
+		leftIndex = counter;
 		movetoNext = true;
-		localVariable1 = counter-1;
+		centerIndex = counter-1;
 		movetoCenter = true;
 
 		yield return new WaitForSeconds (1f);
@@ -438,7 +437,7 @@ public class LevelSelection : MonoBehaviour {
 		}
 
 		yield return new WaitForSeconds(2.8f);
-		AdLflagy = true;
+		keepBannerHidden = true;
 		AdCallerScriptComboObj.HideBanner ();
 		yield return new WaitForSeconds(1f);
 		SceneManager.LoadSceneAsync ("buildings");

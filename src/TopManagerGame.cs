@@ -37,7 +37,7 @@ public class TopManagerGame : MonoBehaviour
 
 	bool scoretextfinal;
 	bool adonce;
-	bool rateflagy;
+	bool ratePanelShown;
 	bool staminaFlag;
 
 	public Text LvlCompleteScore;
@@ -57,7 +57,7 @@ public class TopManagerGame : MonoBehaviour
 	{rewardedVideoStatus=0;
 		adonce=false;
 		staminaFlag=false;
-		rateflagy=false;
+		ratePanelShown=false;
 		AdCallerScriptComboObj=(AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
 		// SoundFire 1 means sound is off and SoundoffStatus 1 means music is off; only sound
 		// pauses the AudioListener.
@@ -488,10 +488,10 @@ public class TopManagerGame : MonoBehaviour
 			int sco=Coins*10;
 			LvlCompleteScore.text=""+sco;
 
-			int toty=PlayerPrefs.GetInt("UserScore")+sco;
-			PlayerPrefs.SetInt("UserScore",toty);
+			int userscore=PlayerPrefs.GetInt("UserScore")+sco;
+			PlayerPrefs.SetInt("UserScore",userscore);
 
-			TotalScore.text=""+toty;
+			TotalScore.text=""+userscore;
 			// Random.Range on ints excludes the maximum, so this shows 170 to 329. It is not
 			// saved.
 			TotalCoins.text=""+UnityEngine.Random.Range(170,330);
@@ -518,15 +518,15 @@ public class TopManagerGame : MonoBehaviour
 
 		yield return new WaitForSeconds(2);
 		LevelFailedPanel.SetActive(false);
-		// Odd levels offer the rating panel, even levels raise the completion ad flag; rateflagy
+		// Odd levels offer the rating panel, even levels raise the completion ad flag; ratePanelShown
 		// allows one per level.
-		if(PlayerPrefs.GetInt("Level")%2!=0 && rateflagy==false)
+		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			rateusPanel.SetActive(true);
-			rateflagy=true;
+			ratePanelShown=true;
 		}
-		else if(rateflagy==false)
+		else if(ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			PlayerPrefs.SetInt("LvlCompleteAdCallDB",1);
@@ -566,13 +566,13 @@ public class TopManagerGame : MonoBehaviour
 
 		yield return new WaitForSeconds(0.1f);
 
-		if(PlayerPrefs.GetInt("Level")%2!=0 && rateflagy==false)
+		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			rateusPanel.SetActive(true);
-			rateflagy=true;
+			ratePanelShown=true;
 		}
-		else if(rateflagy==false)
+		else if(ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			videoAd();
@@ -589,7 +589,7 @@ public class TopManagerGame : MonoBehaviour
 		// finish.
 		Time.timeScale=1;
 		ammocloseStatus=true;
-		StartCoroutine(LevelFailedFunc1111());
+		StartCoroutine(LevelFailedOutOfAmmoFunc());
 	}
 
 	void videoAd()
@@ -600,7 +600,7 @@ public class TopManagerGame : MonoBehaviour
 
 
 
-	IEnumerator LevelFailedFunc1111()
+	IEnumerator LevelFailedOutOfAmmoFunc()
 	{
 		if(getlevel==10)
 		{PositionUp.status=1;
@@ -628,13 +628,13 @@ public class TopManagerGame : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(0.5f);
-		if(PlayerPrefs.GetInt("Level")%2!=0 && rateflagy==false)
+		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			rateusPanel.SetActive(true);
-			rateflagy=true;
+			ratePanelShown=true;
 		}
-		else if(rateflagy==false)
+		else if(ratePanelShown==false)
 		{
 			AdCallerScriptComboObj.RequestBanner();
 			videoAd();

@@ -8,7 +8,7 @@ public class RotateBottleMoveUp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(BottleMoveUpyyy());
+        StartCoroutine(BottleMoveUp());
     }
 
     // Update is called once per frame
@@ -22,7 +22,7 @@ public class RotateBottleMoveUp : MonoBehaviour
     /// Every 2.6 s this nudges position and rotation by a single frame's deltaTime, then starts
     /// itself again so the cycle runs until the object is disabled.
     /// </summary>
-    IEnumerator BottleMoveUpyyy()
+    IEnumerator BottleMoveUp()
     {
         yield return new WaitForSeconds(0.1f);
         print("fdfdf");
@@ -30,6 +30,6 @@ public class RotateBottleMoveUp : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         transform.Rotate(Vector3.right * Time.deltaTime);
         yield return new WaitForSeconds(2.0f);
-        StartCoroutine(BottleMoveUpyyy());
+        StartCoroutine(BottleMoveUp());
     }
 }

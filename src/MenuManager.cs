@@ -133,11 +133,11 @@ void Start()
 	    {
 	        // Counts watched stamina videos; at 2 or more, stamina refills to 5 and the counter
 	        // resets. One video only advances the count and closes the panel.
-	        int stay = PlayerPrefs.GetInt("TotalStaminaWideos");
-	        stay = stay + 1;
-	        PlayerPrefs.SetInt("TotalStaminaWideos", stay);
+	        int totalwatchedVideos = PlayerPrefs.GetInt("TotalStaminaWideos");
+	        totalwatchedVideos = totalwatchedVideos + 1;
+	        PlayerPrefs.SetInt("TotalStaminaWideos", totalwatchedVideos);
 
-	        if (stay >= 2)
+	        if (totalwatchedVideos >= 2)
 	        {
 	            PlayerPrefs.SetInt("Stamina",5);
 	            PlayerPrefs.SetInt("TotalStaminaWideos",0);
@@ -240,8 +240,8 @@ void Start()
         {
             
 
-            int watchAdsCountTest = PlayerPrefs.GetInt("TotalStaminaWideos");
-            StaminaRemainingText.text = "" + watchAdsCountTest + " / " + "2";
+            int totalwatchedVideos = PlayerPrefs.GetInt("TotalStaminaWideos");
+            StaminaRemainingText.text = "" + totalwatchedVideos + " / 2";
             staminaPanel.SetActive(true);
 
             

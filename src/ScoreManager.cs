@@ -31,7 +31,7 @@ public class ScoreManager : MonoBehaviour {
             cash = PlayerPrefs.GetInt("UserScore");
             cash = cash + 200;
             PlayerPrefs.SetInt("UserScore", cash);
-            mainText.text = "" + PlayerPrefs.GetInt("UserScore").ToString();
+            mainText.text = PlayerPrefs.GetInt("UserScore").ToString();
 
             watchAdy = 0;
         }

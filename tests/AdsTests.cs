@@ -5,7 +5,7 @@ using Xunit;
 public class AdsTests : Play
 {
 	[Fact]
-	public void Job34_BannerAndInterstitialsAreServedOnceAndNotAfterRemovingAds()
+	public void BannerAndInterstitialsAreServedOnceAndNotAfterRemovingAds()
 	{
 		Open("LevelSelection", ("RewardCollecred", 1), ("Stamina", 1));
 		Run("click LevelSelect 1", "wait 0.3");

@@ -8,7 +8,7 @@ public class CarouselTests : Play
 	static bool Playable(int index) => O("LevelContinuebtns[" + index + "]").GetComponent<Button>().interactable;
 
 	[Fact]
-	public void Job18_FirstLaunchCentersLevelOneAndLocksTheRest()
+	public void FirstLaunchCentersLevelOneAndLocksTheRest()
 	{
 		Open("LevelSelection", ("Stamina", 3));
 		Run("wait 1");
@@ -36,7 +36,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job20_SelectingALevelShowsTheLoadingPanelThenLoadsTheLevel()
+	public void SelectingALevelShowsTheLoadingPanelThenLoadsTheLevel()
 	{
 		Open("LevelSelection", ("Stamina", 2));
 		Run("click LevelSelect 1", "wait 2");
@@ -55,7 +55,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job22_AllLevelsUnlockedOpensEveryLevel()
+	public void AllLevelsUnlockedOpensEveryLevel()
 	{
 		Open("LevelSelection", ("AllLevelsUnlockedStatus", 1));
 		for (int i = 1; i < 20; i++)
@@ -67,7 +67,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job24_BackGoesToTheGunPickerAndTheCoinPanelOpensAndCloses()
+	public void BackGoesToTheGunPickerAndTheCoinPanelOpensAndCloses()
 	{
 		Open("LevelSelection");
 		Run("click coinPanelShow");
@@ -79,7 +79,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job19_LevelThreeUnlocksAfterThreeVideos()
+	public void LevelThreeUnlocksAfterThreeVideos()
 	{
 		Open("LevelSelection");
 		Run("click next", "wait 1", "click next", "wait 1", "click UnlockLevelPanelShow");
@@ -98,7 +98,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job21_TwoStaminaVideosRefillStaminaInTheCarousel()
+	public void TwoStaminaVideosRefillStaminaInTheCarousel()
 	{
 		Open("LevelSelection", ("RewardCollecred", 1));
 		Run("click staminaCheck");
@@ -113,7 +113,7 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
-	public void Job23_ComingBackFromALevelCentersIt()
+	public void ComingBackFromALevelCentersIt()
 	{
 		GameManager.nextStatus = 5;
 		Open("LevelSelection", ("LvlActive", 5));

@@ -4,7 +4,7 @@ using Xunit;
 public class GunTests : Play
 {
 	[Fact]
-	public void Job12_NextShowsLockedGunTwoWithItsPriceAndPreviousGoesBack()
+	public void NextShowsLockedGunTwoWithItsPriceAndPreviousGoesBack()
 	{
 		Open("GunSelection");
 		Run("click nextgun");
@@ -17,7 +17,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job13_BuyingGunTwoTakesFiveThousandCoinsOrOpensTheLessCashPanel()
+	public void BuyingGunTwoTakesFiveThousandCoinsOrOpensTheLessCashPanel()
 	{
 		Open("GunSelection", ("UserScore", 4999));
 		Run("click nextgun", "click purchaseGun2");
@@ -37,7 +37,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job13_BuyingFromThePurchasePanelClosesItAndShowsTheGun()
+	public void BuyingFromThePurchasePanelClosesItAndShowsTheGun()
 	{
 		Open("GunSelection", ("UserScore", 5000));
 		Run("click nextgun", "click unlockAllGunsNewPanel");
@@ -54,7 +54,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job16_AllLevelsUnlockedAlsoUnlocksGunTwo()
+	public void AllLevelsUnlockedAlsoUnlocksGunTwo()
 	{
 		Open("GunSelection", ("AllLevelsUnlockedStatus", 1));
 		Assert.Equal(1, P("Gun2"));
@@ -66,7 +66,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job17_ContinueBackAndTheCoinPanel()
+	public void ContinueBackAndTheCoinPanel()
 	{
 		Open("GunSelection");
 		Run("click coinPanelShow");
@@ -81,7 +81,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job14_FifteenVideosUnlockGunTwo()
+	public void FifteenVideosUnlockGunTwo()
 	{
 		Open("GunSelection", ("TotalWatchVideosGun", 13));
 		Run("click nextgun", "click VideoPanelShow");
@@ -104,7 +104,7 @@ public class GunTests : Play
 	}
 
 	[Fact]
-	public void Job15_TwoStaminaVideosRefillStaminaInTheGunPicker()
+	public void TwoStaminaVideosRefillStaminaInTheGunPicker()
 	{
 		Open("GunSelection", ("RewardCollecred", 1));
 		Run("click staminaCheck");

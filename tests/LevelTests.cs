@@ -5,7 +5,7 @@ using Xunit;
 public class LevelTests : Play
 {
 	[Fact]
-	public void Job25_TheLevelTableSetsTargetTimeAndBullets()
+	public void TheLevelTableSetsTargetTimeAndBullets()
 	{
 		Open("buildings", ("Level", 1));
 		Assert.Equal(new[] { "3", "25", "5" }, new[] { Text("TopBottleText"), Text("TopTimeText"), Text("BulletText") });
@@ -17,7 +17,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job28_OutOfAmmoPausesUntilAVideoGivesFiveBulletsOrTheFailedPanel()
+	public void OutOfAmmoPausesUntilAVideoGivesFiveBulletsOrTheFailedPanel()
 	{
 		Open("buildings", ("Level", 2));
 		Run("click StartLevel", "set WeaponBehavior.bulletsLeft 0", "wait 0.1");
@@ -42,7 +42,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job26_HittingEveryBottleCompletesTheLevelOnce()
+	public void HittingEveryBottleCompletesTheLevelOnce()
 	{
 		Open("buildings", ("Level", 2), ("Stamina", 3), ("UserScore", 40));
 		Run("click StartLevel", "wait 1");
@@ -71,7 +71,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job27_TimeOutFailsTheLevelOnceWithOneInterstitial()
+	public void TimeOutFailsTheLevelOnceWithOneInterstitial()
 	{
 		Open("buildings", ("Level", 2), ("Stamina", 3));
 		Run("click StartLevel", "wait 34.9");
@@ -85,7 +85,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job29_TheDronesDropTheirBottlesOnLevels15And20()
+	public void TheDronesDropTheirBottlesOnLevels15And20()
 	{
 		Open("buildings", ("Level", 15));
 		Run("click StartLevel", "wait 2.9");
@@ -112,7 +112,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job30_FailingLevelTenMovesThePositionUpObjectToItsTarget()
+	public void FailingLevelTenMovesThePositionUpObjectToItsTarget()
 	{
 		Open("buildings", ("Level", 10));
 		Run("click StartLevel", "wait 1");
@@ -123,7 +123,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job31_RateSoundMusicAndSettingsInTheLevel()
+	public void RateSoundMusicAndSettingsInTheLevel()
 	{
 		Open("buildings", ("Level", 1), ("SoundFire", 1), ("SoundoffStatus", 1));
 		Assert.True(AudioListener.pause && On("soundOnbtn") && On("musicOnbtn"));
@@ -146,7 +146,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job32_NextLevelCentersItInTheCarouselAndHomeCountsTheClick()
+	public void NextLevelCentersItInTheCarouselAndHomeCountsTheClick()
 	{
 		Open("buildings", ("Level", 3), ("Stamina", 2));
 		Run("click StartLevel");
@@ -168,7 +168,7 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Job33_PropsSpinAndTheBottleIsNudgedEvery26Seconds()
+	public void PropsSpinAndTheBottleIsNudgedEvery26Seconds()
 	{
 		Open("buildings", ("Level", 1));
 		Run("wait 0.2");

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void Job1_LoadingCountsFillsAndLoadsMainWithTheBannerOnlyForAReturningPlayer()
+	public void LoadingCountsFillsAndLoadsMainWithTheBannerOnlyForAReturningPlayer()
 	{
 		PlayerPrefs.SetInt("RewardCollecred", 1);
 		Program.Start();
@@ -29,7 +29,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job2_FirstRunPlaysTheIntroAndGivesThreeStaminaOnce()
+	public void FirstRunPlaysTheIntroAndGivesThreeStaminaOnce()
 	{
 		Open("Main", ("UserScore", 250));
 		Assert.Equal("250", Text("scoreText"));
@@ -49,7 +49,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job3_CollectingTheFirstRewardAddsHundredCoins()
+	public void CollectingTheFirstRewardAddsHundredCoins()
 	{
 		Open("Main");
 		Run("wait 3", "click collectRewardClick");
@@ -59,7 +59,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job4_SoundAndMusicAreSavedAndRestoredOnTheNextStart()
+	public void SoundAndMusicAreSavedAndRestoredOnTheNextStart()
 	{
 		Open("Main");
 		Run("click soundoff", "click Musicoff");
@@ -86,7 +86,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job7_RateAndPrivacyOpenTheirUrls()
+	public void RateAndPrivacyOpenTheirUrls()
 	{
 		Open("Main");
 		Run("click RateUs", "click Privacy_Btn_Click");
@@ -95,7 +95,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job8_RemoveAdsButtonHidesOnceAdsAreRemoved()
+	public void RemoveAdsButtonHidesOnceAdsAreRemoved()
 	{
 		Open("Main");
 		Assert.True(On("RemoveAdsBtn"));
@@ -104,7 +104,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job11_PlayOpensTheGunPicker()
+	public void PlayOpensTheGunPicker()
 	{
 		Open("Main");
 		Run("click playbtn");
@@ -112,7 +112,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job5_SettingsQuitAndCoinPanelsWithOneInterstitialEach()
+	public void SettingsQuitAndCoinPanelsWithOneInterstitialEach()
 	{
 		Open("Main");
 		Run("click settingspanelON");
@@ -131,7 +131,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job6_TwoStaminaVideosRefillStamina()
+	public void TwoStaminaVideosRefillStamina()
 	{
 		Open("Main", ("RewardCollecred", 1));
 		Run("click staminaCheck");
@@ -152,7 +152,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job10_TheCoinPanelVideoAddsTwoHundredCoinsOnce()
+	public void TheCoinPanelVideoAddsTwoHundredCoinsOnce()
 	{
 		Open("Main", ("UserScore", 50));
 		Run("click coinPanelShow", "click ShowRewardedAd1", "wait 0.5");
@@ -162,7 +162,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Job9_FiveHomeClicksInOneRunOpenTheCrossPromotion()
+	public void FiveHomeClicksInOneRunOpenTheCrossPromotion()
 	{
 		Open("Main");
 		for (int i = 0; i < 5; i++)

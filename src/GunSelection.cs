@@ -41,11 +41,11 @@ public class GunSelection : MonoBehaviour {
 	private bool gunBuyStatus;
 	public int currentGun=0;
 	private int i = 0;
-	private AdsCallerManager AdCallerScriptComboObj;
+	private AdsCallerManager AdCallerScript;
 
 	void Start () {
 		StaminaStatusUpdate = 0;
-		AdCallerScriptComboObj = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
+		AdCallerScript = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
 		GunSelecStatus = 1;
 		gunBuyStatus = false;
 		if(PlayerPrefs.GetInt ("Gun2")==1)
@@ -155,7 +155,7 @@ public class GunSelection : MonoBehaviour {
 		}
 
 		if (Loading.flagy) {
-			AdCallerScriptComboObj.HideBanner ();
+			AdCallerScript.HideBanner ();
 		}
 	}
 

@@ -49,7 +49,7 @@ public class LevelSelection : MonoBehaviour {
 	private bool movetoCenter2;
 	private bool bannerAd;
 
-	private AdsCallerManager AdCallerScriptComboObj;
+	private AdsCallerManager AdCallerScript;
 	private bool keepBannerHidden;
 
 	private bool UnLockAllLevel_Status;
@@ -70,7 +70,7 @@ public class LevelSelection : MonoBehaviour {
 		bannerAd = false;
 		keepBannerHidden = false;
 		UnLockAllLevel_Status = false;
-		AdCallerScriptComboObj = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
+		AdCallerScript = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
 
 		if (PlayerPrefs.GetInt ("Stamina") == 5) {
 			StaminaMain.gameObject.GetComponent<Image> ().fillAmount = 1f;
@@ -233,7 +233,7 @@ public class LevelSelection : MonoBehaviour {
 			}
 		if (keepBannerHidden) {
 
-			AdCallerScriptComboObj.HideBanner ();
+			AdCallerScript.HideBanner ();
 
 		}
 		// UnLockAllLevel_Status stops this from rewriting 19 prefs every frame.
@@ -291,7 +291,7 @@ public class LevelSelection : MonoBehaviour {
 		}
 
 		if (Loading.flagy) {
-			AdCallerScriptComboObj.HideBanner ();
+			AdCallerScript.HideBanner ();
 		}
 
 	}
@@ -433,12 +433,12 @@ public class LevelSelection : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.2f);
 		if (PlayerPrefs.GetInt ("RewardCollecred") == 1) {
-			AdCallerScriptComboObj.RequestBanner ();
+			AdCallerScript.RequestBanner ();
 		}
 
 		yield return new WaitForSeconds(2.8f);
 		keepBannerHidden = true;
-		AdCallerScriptComboObj.HideBanner ();
+		AdCallerScript.HideBanner ();
 		yield return new WaitForSeconds(1f);
 		SceneManager.LoadSceneAsync ("buildings");
 	}

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Loading : MonoBehaviour
 {
-    private AdsCallerManager AdCallerScriptComboObj;
+    private AdsCallerManager AdCallerScript;
     /// <summary>
     /// Once set, both this screen and MenuManager hide the banner on every frame, so a banner that
     /// arrives late is still hidden.
@@ -20,7 +20,7 @@ public class Loading : MonoBehaviour
     {
         // Reset on each load because static fields keep their value across scene changes.
         flagy = false;
-        AdCallerScriptComboObj = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
+        AdCallerScript = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
         // A paused game could leave timeScale at 0, and scaled WaitForSeconds would then never
         // finish.
         Time.timeScale = 1;
@@ -38,7 +38,7 @@ public class Loading : MonoBehaviour
     {
         if (flagy)
         {
-            AdCallerScriptComboObj.HideBanner();
+            AdCallerScript.HideBanner();
         }
     }
 
@@ -51,12 +51,12 @@ public class Loading : MonoBehaviour
         // banner on the first launch.
         if (PlayerPrefs.GetInt("RewardCollecred")==1)
         {
-                AdCallerScriptComboObj.RequestBanner();
+                AdCallerScript.RequestBanner();
         }
      
         yield return new WaitForSeconds(2.8f);
         flagy = true;
-        AdCallerScriptComboObj.HideBanner();
+        AdCallerScript.HideBanner();
         yield return new WaitForSeconds(0.8f);
         // The async load is not awaited; this coroutine ends here.
         SceneManager.LoadSceneAsync("Main");

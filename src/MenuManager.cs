@@ -23,7 +23,7 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public static int StaminaStatusUpdate = 0;
 
-    AdsCallerManager AdCallerScriptComboObj;
+    AdsCallerManager AdCallerScript;
 
 
 // Use this for initialization
@@ -31,7 +31,7 @@ void Start()
     {
         removeAdBtnStatus = false;
         StaminaStatusUpdate = 0;
-        AdCallerScriptComboObj = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
+        AdCallerScript = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
         scoreText.text =""+ PlayerPrefs.GetInt("UserScore");
         // SoundFire = 1 means sound is off; muting the whole listener also silences music, so both
         // toggles show as off.
@@ -118,7 +118,7 @@ void Start()
 	    // may complete after the scene change.
 	    if (Loading.flagy)
 	    {
-	        AdCallerScriptComboObj.HideBanner();
+	        AdCallerScript.HideBanner();
     }
 
 	    // removeAdBtnStatus makes sure this only runs once per menu visit.

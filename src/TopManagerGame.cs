@@ -45,7 +45,7 @@ public class TopManagerGame : MonoBehaviour
 	public Text TotalCoins;
 	public Text LvlFailedScore;
 
-	AdsCallerManager AdCallerScriptComboObj;
+	AdsCallerManager AdCallerScript;
 	int getlevel;
 	public static int rewardedVideoStatus;
 	public static int bottlehitStatus=0;
@@ -58,7 +58,7 @@ public class TopManagerGame : MonoBehaviour
 		adonce=false;
 		staminaFlag=false;
 		ratePanelShown=false;
-		AdCallerScriptComboObj=(AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
+		AdCallerScript=(AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
 		// SoundFire 1 means sound is off and SoundoffStatus 1 means music is off; only sound
 		// pauses the AudioListener.
 		if (PlayerPrefs.GetInt ("SoundFire") == 1 && PlayerPrefs.GetInt ("SoundoffStatus") == 1) {
@@ -522,13 +522,13 @@ public class TopManagerGame : MonoBehaviour
 		// allows one per level.
 		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			rateusPanel.SetActive(true);
 			ratePanelShown=true;
 		}
 		else if(ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			PlayerPrefs.SetInt("LvlCompleteAdCallDB",1);
 		}
 		LevelCompletePanel.SetActive(true);
@@ -568,13 +568,13 @@ public class TopManagerGame : MonoBehaviour
 
 		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			rateusPanel.SetActive(true);
 			ratePanelShown=true;
 		}
 		else if(ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			videoAd();
 		}
 		LevelFailedPanel.SetActive(true);
@@ -630,13 +630,13 @@ public class TopManagerGame : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		if(PlayerPrefs.GetInt("Level")%2!=0 && ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			rateusPanel.SetActive(true);
 			ratePanelShown=true;
 		}
 		else if(ratePanelShown==false)
 		{
-			AdCallerScriptComboObj.RequestBanner();
+			AdCallerScript.RequestBanner();
 			videoAd();
 		}
 		LevelFailedPanel.SetActive(true);
@@ -646,7 +646,7 @@ public class TopManagerGame : MonoBehaviour
 
 	public void RateUs()
 	{
-		AdCallerScriptComboObj.HideBanner();
+		AdCallerScript.HideBanner();
 		// On other platforms no store page opens, but the ad flag is still set.
 		if(Application.platform==RuntimePlatform.Android)
 		{
@@ -660,7 +660,7 @@ public class TopManagerGame : MonoBehaviour
 	}
 	public void Norate()
 	{
-		AdCallerScriptComboObj.HideBanner();
+		AdCallerScript.HideBanner();
 		rateusPanel.SetActive(false);
 		videoAd();
 	}

@@ -28,7 +28,7 @@ public class ImageLoadingS : MonoBehaviour {
 		// Reset to 0 at once so the counter coroutine is started only once per request.
 		if (LoadingAMount == 1f) {
 
-			StartCoroutine (LoaddingTimeDistance ());
+			StartCoroutine (LoadingTimeDistance ());
 			LoadingAMount = 0f;
 
 		}
@@ -38,7 +38,7 @@ public class ImageLoadingS : MonoBehaviour {
 	/// Counts 0% to 100% in steps of about 0.03 s, roughly 3 s in all, matching the delay before
 	/// the level scene loads.
 	/// </summary>
-	IEnumerator LoaddingTimeDistance()
+	IEnumerator LoadingTimeDistance()
 	{
 		yield return new WaitForSeconds (0.03f);
 
@@ -46,7 +46,7 @@ public class ImageLoadingS : MonoBehaviour {
 			counting.text = "" + i + "%";
 			i++;
 
-			StartCoroutine (LoaddingTimeDistance ());
+			StartCoroutine (LoadingTimeDistance ());
 		}
 
 

@@ -154,7 +154,7 @@ public class GunSelection : MonoBehaviour {
 			StaminaStatusUpdate = 0;
 		}
 
-		if (Loading.flagy) {
+		if (Loading.keepBannerHidden) {
 			AdCallerScript.HideBanner ();
 		}
 	}

@@ -290,7 +290,7 @@ public class LevelSelection : MonoBehaviour {
 			StaminaStatusUpdate = 0;
 		}
 
-		if (Loading.flagy) {
+		if (Loading.keepBannerHidden) {
 			AdCallerScript.HideBanner ();
 		}
 
@@ -421,7 +421,7 @@ public class LevelSelection : MonoBehaviour {
 			LevelsPanel.SetActive (false);
 			LoadingPanel.SetActive (true);
 			StartCoroutine (Loadingoff ());
-			Loading.flagy = false;
+			Loading.keepBannerHidden = false;
 		}
 	}
 

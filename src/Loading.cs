@@ -15,11 +15,11 @@ public class Loading : MonoBehaviour
     /// Once set, both this screen and MenuManager hide the banner on every frame, so a banner that
     /// arrives late is still hidden.
     /// </summary>
-    public static bool flagy = false;
+    public static bool keepBannerHidden = false;
     void Start()
     {
         // Reset on each load because static fields keep their value across scene changes.
-        flagy = false;
+        keepBannerHidden = false;
         AdCallerScript = (AdsCallerManager)FindObjectOfType(typeof(AdsCallerManager));
         // A paused game could leave timeScale at 0, and scaled WaitForSeconds would then never
         // finish.
@@ -36,7 +36,7 @@ public class Loading : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (flagy)
+        if (keepBannerHidden)
         {
             AdCallerScript.HideBanner();
         }
@@ -55,7 +55,7 @@ public class Loading : MonoBehaviour
         }
      
         yield return new WaitForSeconds(2.8f);
-        flagy = true;
+        keepBannerHidden = true;
         AdCallerScript.HideBanner();
         yield return new WaitForSeconds(0.8f);
         // The async load is not awaited; this coroutine ends here.

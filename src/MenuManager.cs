@@ -116,7 +116,7 @@ void Start()
 	{
 	    // Keeps hiding the banner after the loading screen set its flag, since a banner request
 	    // may complete after the scene change.
-	    if (Loading.flagy)
+	    if (Loading.keepBannerHidden)
 	    {
 	        AdCallerScript.HideBanner();
     }
